@@ -22,11 +22,7 @@ namespace LanroLor.Mellelor.ApiHelper
 
         public string EncryptToBase64String(string plainText)
         {
-            var c = EncryptStringToBytes(plainText, _key, _iv);
-
-            string d = System.Convert.ToBase64String(c);
-
-            return d;
+            return System.Convert.ToBase64String(EncryptStringToBytes(plainText, _key, _iv));
         }
 
         private byte[] EncryptStringToBytes(string plainText, byte[] key, byte[] iv)
